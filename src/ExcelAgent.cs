@@ -99,6 +99,9 @@ namespace WPFExcelReport
         }
         #endregion
 
+        /// <summary>
+        /// 取单元格, 没有时创建
+        /// </summary>
         private ICell GetCell(int row, int col)
         {
             ISheet sheet = workbook.GetSheetAt(0);

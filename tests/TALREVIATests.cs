@@ -31,12 +31,13 @@ public class TALREVIATests
         db.WriteXml(strFile, XmlWriteMode.WriteSchema);
         TALREVIAData data = new TALREVIAData { OracleDB = new OracleConnection(), proxy = new IntexReptServBLClient(strFile) };
 
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
+        TextWriter stdout = Console.Out;
+        StringWriter sql = new StringWriter();
+        Console.SetOut(sql);
         DataSet ds = data.BuildTALREVIAData(UIRow(data));
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(stdout);
 
-        Assert.Contains("A.ABPAUFLFD = '000123'", output.ToString());
+        Assert.Contains("A.ABPAUFLFD = '000123'", sql.ToString());
         DataTable result = ds.Tables["DYEORDER"];
         Assert.Equal(new[] { "海军蓝", "大红" }, result.Rows.Cast<DataRow>().Select(dr => dr["REMARK"]));
         Assert.Equal(new[] { "加急", "已完成" }, result.Rows.Cast<DataRow>().Select(dr => dr["BEM"]));
