@@ -128,18 +128,13 @@ public class TALREVIATests
         return log.ToString();
     }
 
-    static Dictionary<string, object> Paramaters()
-    {
-        return new Dictionary<string, object> { { "DocType", "" }, { "Company", "" }, { "ExcelFile", "" } };
-    }
-
     static TALREVIAReport PrintPreview(DataSet setUI)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(Template));
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Report", "GALMETRA", "GALMETRAStandard.xls"), Template, true);
         File.Delete(OutputFile());
 
-        Dictionary<string, object> dicParamater = Paramaters();
+        Dictionary<string, object> dicParamater = new Dictionary<string, object> { { "DocType", "" }, { "Company", "" }, { "ExcelFile", "" } };
         TALREVIAReport report = new TALREVIAReport(dicParamater);
         report.dsSource = setUI;
         report.PrintType = "OpenExcel";
