@@ -479,9 +479,7 @@ namespace WPFExcelReport
                 exAgent.Open(TemplatePath);
                 exAgent.strExcelFile = strExcelFile;
 
-                string LUPDATE = DateTime.Now.Year.ToString()
-                                         + DateTime.Now.Month.ToString()
-                                         + DateTime.Now.Day.ToString();
+                string LUPDATE = DateTime.Now.ToString("yyyyMMdd");
 
                 LRERDAT = "Dyeorder" + LUPDATE + ".xls";
                 localTime = DateTime.Now.ToShortTimeString().Replace(":", "");

@@ -145,7 +145,7 @@ public class TALREVIATests
 
     static string OutputFile()
     {
-        return Path.Combine(Path.GetTempPath(), "Dyeorder" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + ".xls");
+        return Path.Combine(Path.GetTempPath(), "Dyeorder" + DateTime.Now.ToString("yyyyMMdd") + ".xls");
     }
 
     static IWorkbook ReadBack()
