@@ -32,8 +32,8 @@ namespace WPFExcelReport
         /// <summary>
         /// 获取VKPOS
         /// </summary> 
-        ///<param name="dwABPOS">获取dwABPOS</param> 
-        public System.Data.DataSet GetVKPOS(System.Data.DataRow dwABPOS)
+        ///<param name="dwUI">查询条件</param> 
+        public System.Data.DataSet GetVKPOS(System.Data.DataRow dwUI)
         {
             System.Data.DataSet ds = new System.Data.DataSet();
             System.Data.DataSet Vds = new System.Data.DataSet();
@@ -41,12 +41,12 @@ namespace WPFExcelReport
             string strxx;
             byte[] temp;
 
-            string strORDER = dwABPOS["ORDER"].ToString().Trim().Replace("'", "''");
-            string strCO = dwABPOS["CO"].ToString().Trim().Replace("'", "''");
-            string strFACTORY = dwABPOS["FACTORY"].ToString().Trim().Replace("'", "''");
-            string strfromdate = dwABPOS["fromdate"].ToString().Trim().Replace("'", "''");
-            string strenddate = dwABPOS["enddate"].ToString().Trim().Replace("'", "''");
-            string strSTATUS = dwABPOS["STATUS"].ToString().Trim().Replace("'", "''");
+            string strORDER = dwUI["ORDER"].ToString().Trim().Replace("'", "''");
+            string strCO = dwUI["CO"].ToString().Trim().Replace("'", "''");
+            string strFACTORY = dwUI["FACTORY"].ToString().Trim().Replace("'", "''");
+            string strfromdate = dwUI["fromdate"].ToString().Trim().Replace("'", "''");
+            string strenddate = dwUI["enddate"].ToString().Trim().Replace("'", "''");
+            string strSTATUS = dwUI["STATUS"].ToString().Trim().Replace("'", "''");
 
             try
             {
