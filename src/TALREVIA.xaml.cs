@@ -38,7 +38,6 @@ namespace WPFExcelReport
             System.Data.DataSet ds = new System.Data.DataSet();
             System.Data.DataSet Vds = new System.Data.DataSet();
             string strTableName = "DYEORDER";
-            string strxx;
             byte[] temp;
 
             string strORDER = dwUI["ORDER"].ToString().Trim().Replace("'", "''");
@@ -60,11 +59,9 @@ namespace WPFExcelReport
                     foreach (DataRow dr in ds.Tables[strTableName].Rows)
                     {
                         temp = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr["REMARK"].ToString().Trim());
-                        strxx = System.Text.Encoding.GetEncoding("gb2312").GetString(temp);
-                        dr["REMARK"] = strxx;
+                        dr["REMARK"] = System.Text.Encoding.GetEncoding("gb2312").GetString(temp);
                         temp = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr["BEM"].ToString().Trim());
-                        strxx = System.Text.Encoding.GetEncoding("gb2312").GetString(temp);
-                        dr["BEM"] = strxx;
+                        dr["BEM"] = System.Text.Encoding.GetEncoding("gb2312").GetString(temp);
                     }
                 }
                 Vds.Merge(ds);
