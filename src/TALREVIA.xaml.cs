@@ -83,11 +83,9 @@ namespace WPFExcelReport
         public System.Data.DataSet BuildTALREVIAData(System.Data.DataRow dwUI)
         {
             System.Data.DataSet dsTemp = new System.Data.DataSet();
-            System.Data.DataSet ds = new System.Data.DataSet();
             try
             {
-                ds=GetVKPOS(dwUI);
-                dsTemp.Merge(ds);
+                dsTemp.Merge(GetVKPOS(dwUI));
 
             }
             catch (Exception ex)
@@ -205,7 +203,6 @@ namespace WPFExcelReport
         {
             try
             {
-                DataSet dsTemp = new DataSet();
                 setUI.Clear();
                 setUI.AcceptChanges();
                 string strORDER;
@@ -246,8 +243,7 @@ namespace WPFExcelReport
                 dwUI["fromdate"] = fromdate;
                 dwUI["enddate"] = enddate;
 
-                dsTemp = m_Data.BuildTALREVIAData(dwUI);
-                setUI.Merge(dsTemp);
+                setUI.Merge(m_Data.BuildTALREVIAData(dwUI));
                 MasterDg.DataContext = setUI.Tables["DYEORDER"];
 
             }
@@ -264,8 +260,7 @@ namespace WPFExcelReport
         /// <param name="e"></param>
         private void btnPrintPreview_Click(object sender, RoutedEventArgs e)
         {
-            string strPrintType = "OpenExcel";
-            GenerateReport(strPrintType);
+            GenerateReport("OpenExcel");
         }
 
         /// <summary>
@@ -411,9 +406,6 @@ namespace WPFExcelReport
         {
             try
             {
-                Int32 startX = xStart;
-                Int32 startY = yStart;
-
                 System.Data.DataTable dtTemp = setSoruce.Tables["DYEORDER"];
                 DataTable dtShow = new DataTable();
                 dtShow.Columns.Add("ABPERLKZ", typeof(System.String));
