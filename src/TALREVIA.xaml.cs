@@ -399,14 +399,14 @@ namespace WPFExcelReport
         /// 写Excel
         /// </summary> 
         ///<param name="columns">需要格式化的列</param>
-        ///<param name="setSoruce">数据集</param>
+        ///<param name="setSource">数据集</param>
         ///<param name="xStart">开始X轴</param>
         ///<param name="yStart">开始Y轴</param>
-        public void FillInExcelData(System.Collections.ArrayList columns, DataSet setSoruce, int xStart = 2, int yStart = 1)
+        public void FillInExcelData(System.Collections.ArrayList columns, DataSet setSource, int xStart = 2, int yStart = 1)
         {
             try
             {
-                System.Data.DataTable dtTemp = setSoruce.Tables["DYEORDER"];
+                System.Data.DataTable dtTemp = setSource.Tables["DYEORDER"];
                 DataTable dtShow = new DataTable();
                 dtShow.Columns.Add("ABPERLKZ", typeof(System.String));
                 dtShow.Columns.Add("ABPANRKR", typeof(System.String));
