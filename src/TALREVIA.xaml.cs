@@ -419,21 +419,21 @@ namespace WPFExcelReport
                 dtShow.Columns.Add("VKPART", typeof(System.String));
                 dtShow.Columns.Add("VKPFARBE", typeof(System.String));
                 dtShow.Columns.Add("REMARK", typeof(System.String));
-                dtShow.Columns.Add("ORDQTY", System.Type.GetType("System.Decimal"));
+                dtShow.Columns.Add("ORDQTY", typeof(System.Decimal));
                 dtShow.Columns.Add("ABPSTARTDAT", typeof(System.String));
                 dtShow.Columns.Add("ABPLIEFDAT", typeof(System.String));
                 dtShow.Columns.Add("ABAKDPARTIE", typeof(System.String));
-                dtShow.Columns.Add("BATQTY", System.Type.GetType("System.Decimal"));
+                dtShow.Columns.Add("BATQTY", typeof(System.Decimal));
                 dtShow.Columns.Add("ABAKDAUFDAT", typeof(System.String));
                 dtShow.Columns.Add("BEM", typeof(System.String));
                 dtShow.Columns.Add("ABANEUDAT", typeof(System.String));
                 dtShow.Columns.Add("STATUS", typeof(System.String));
-                dtShow.Columns.Add("ALLQTY", System.Type.GetType("System.Decimal"));
+                dtShow.Columns.Add("ALLQTY", typeof(System.Decimal));
                 dtShow.Columns.Add("ALLDATE", typeof(System.String));
                 dtShow.Columns.Add("DN", typeof(System.String));
                 dtShow.Columns.Add("SPPART", typeof(System.String));
                 dtShow.Columns.Add("ISSDATE", typeof(System.String));
-                dtShow.Columns.Add("DNQTY", System.Type.GetType("System.Decimal"));
+                dtShow.Columns.Add("DNQTY", typeof(System.Decimal));
 
                 dtShow.Merge(dtTemp, false, MissingSchemaAction.Ignore);
 
