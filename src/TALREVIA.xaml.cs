@@ -459,7 +459,7 @@ namespace WPFExcelReport
         {
             try
             {
-                string LRERDAT = "";
+                string strFileName = "";
                 string localTime = "";
                 string strSheetName = "TALREVIA";
 
@@ -470,10 +470,10 @@ namespace WPFExcelReport
 
                 string LUPDATE = DateTime.Now.ToString("yyyyMMdd");
 
-                LRERDAT = "Dyeorder" + LUPDATE + ".xls";
+                strFileName = "Dyeorder" + LUPDATE + ".xls";
                 localTime = DateTime.Now.ToShortTimeString().Replace(":", "");
 
-                exAgent.CreateNewSheet(LRERDAT, strSheetName, localTime, "", "");
+                exAgent.CreateNewSheet(strFileName, strSheetName, localTime, "", "");
 
                 FillInExcelData(columns, dsSource, 3, 1);
 
